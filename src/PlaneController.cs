@@ -358,6 +358,7 @@ public class PlaneController : MonoBehaviour {
     public void Die() {
         Instantiate(_ExplosionPrefab, transform.position, Quaternion.identity);
         gameObject.SetActive(false);
+        Manager.Instance.RunFunct(UIManager.Instance.OnGameOver, 1f);
     }
 
     public void HoiSinh(bool param) {

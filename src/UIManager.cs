@@ -384,6 +384,10 @@ public class UIManager : MonoBehaviour {
         OnRestartGame();
     }
     public void RestartBtnGameOverPanel() {
+        // The spawners are still active after a death; switching them off lets OnRestartGame's
+        // SetActive(true) start them again, as on the pause panel.
+        genEnemy_Right.gameObject.SetActive(false);
+        genEnemy_Left.gameObject.SetActive(false);
         OnRestartGame();
     }
     /// <summary>
