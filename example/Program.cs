@@ -92,15 +92,11 @@ public static class Commands
         {
             s.Append("ship: " + ship.transform.position + "\n");
         }
-        GameObject spawner = GameObject.FindGameObjectWithTag("GenEnemy");
-        if (spawner != null)
-        {
-            Transform root = spawner.transform.root;
-            s.Append("enemies: " + root.GetComponentsInChildren<EnemyController>().Count(e => e.GetComponentInParent<BossController>() == null)
-                + ", bosses: " + root.GetComponentsInChildren<BossController>().Length
-                + ", bullets: " + (GameObject.FindGameObjectsWithTag("PlayerBullet").Length + GameObject.FindGameObjectsWithTag("EnemyBullet").Length)
-                + ", items: " + GameObject.FindGameObjectsWithTag("Item").Length + "\n");
-        }
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        s.Append("enemies: " + enemies.Count(e => e.GetComponentInParent<BossController>() == null)
+            + ", bosses: " + enemies.Select(e => e.GetComponentInParent<BossController>()).Where(b => b != null).Distinct().Count()
+            + ", bullets: " + (GameObject.FindGameObjectsWithTag("PlayerBullet").Length + GameObject.FindGameObjectsWithTag("EnemyBullet").Length)
+            + ", items: " + GameObject.FindGameObjectsWithTag("Item").Length + "\n");
         return s.ToString();
     }
 

@@ -66,10 +66,17 @@ namespace UnityEngine
             }
         }
 
-        // One frame: physics and trigger messages, Start, Update, Invokes and animation events,
-        // coroutines, tweens, then a pending scene load.
+        // One frame: a scene whose loading was let through, physics and trigger messages, Start,
+        // Update, Invokes and animation events, coroutines, tweens, and the loading's progress.
         public static void Step()
         {
+            if (loading != null && loading.progress >= 0.9f && loading.allowSceneActivation)
+            {
+                AsyncOperation op = loading;
+                SceneManager.LoadScene(op.scene);
+                op.progress = 1;
+                op.isDone = true;
+            }
             Time.Advance(FrameTime);
             objects.RemoveAll(o => o.destroyed);
             components.RemoveAll(c => c.destroyed);
@@ -114,17 +121,7 @@ namespace UnityEngine
             DG.Tweening.Tween.Step(Time.deltaTime);
             if (loading != null)
             {
-                if (loading.progress < 0.9f)
-                {
-                    loading.progress = Mathf.Min(loading.progress + 0.3f, 0.9f);
-                }
-                else if (loading.allowSceneActivation)
-                {
-                    AsyncOperation op = loading;
-                    SceneManager.LoadScene(op.scene);
-                    op.progress = 1;
-                    op.isDone = true;
-                }
+                loading.progress = Mathf.Min(loading.progress + 0.3f, 0.9f);
             }
             Input.EndFrame();
         }
