@@ -112,7 +112,8 @@ public static class GameScene
             Guns("Gun2", go.transform, bullet, 88, 92),
             Guns("Gun3", go.transform, bullet, 80, 90, 100),
         };
-        p.bulletSpread = Guns("Spread", go.transform, bullet, 60, 75, 90, 105, 120);
+        p.bulletSpread = Gun(go.transform, bullet, 10, 0.3f, 60, 75, 90, 105, 120);
+        p.bulletSpread.name = "Spread";
         p.laser = Laser(go.transform, EnemyLayer, 0.1f, 0.5f);
         p.shield = Obj("Shield", go.transform);
         p._ExplosionPrefab = shipFx;

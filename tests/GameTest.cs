@@ -11,8 +11,10 @@ using Xunit;
 /// Each test opens the start's game scene afresh, with empty saved settings, and drives it through the
 /// start's typed commands as a player would.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
+    readonly StringWriter log = new StringWriter();
+
     static GameTest()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shooter-tests-" + Guid.NewGuid() + ".txt"));
@@ -21,12 +23,19 @@ public abstract class GameTest
 
     protected GameTest()
     {
+        Console.SetError(log);
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
         UnityEngine.Random.InitState(7);
         Input.Release();
         SceneManager.LoadScene(1);
         Engine.Step();
+    }
+
+    /// <summary>A script's exception is only logged, as in Unity; here it fails the test.</summary>
+    public void Dispose()
+    {
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     protected static UIManager UI { get { return UIManager.Instance; } }
@@ -64,6 +73,17 @@ public abstract class GameTest
     protected static GameObject Place(GameObject prefab, float x, float y, Transform parent = null)
     {
         return prefab.Spawn(parent ?? GameObject.FindGameObjectWithTag("ObjectPool").transform, new Vector3(x, y));
+    }
+
+    /// <summary>Holds a boss still at (x, y), as if it had entered there.</summary>
+    protected static GameObject PlaceBoss(int index, float x, float y)
+    {
+        Right.listPath.Add(new Vector3(x, y));
+        GameObject boss = Place(Right.enemy[index], x, y, Right.transform);
+        Right.ClearListPath();
+        DG.Tweening.ShortcutExtensions.DOKill(boss.transform);
+        boss.transform.position = new Vector3(x, y);
+        return boss;
     }
 
     protected static GenEnemy Right { get { return UI.genEnemy_Right; } }
