@@ -12,6 +12,13 @@ namespace UnityEngine
 
         internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
 
+        // A collider taken out of play stops touching, so it enters again when it comes back.
+        internal override void OnDeactivate()
+        {
+            base.OnDeactivate();
+            Physics2D.Forget(id);
+        }
+
         internal void Bounds(out Vector2 min, out Vector2 max)
         {
             Vector2 c = transform.position, s = Size, l = transform.lossyScale;
@@ -126,6 +133,11 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        internal static void Forget(int id)
+        {
+            touching.RemoveWhere(k => (int)(k >> 32) == id || (int)k == id);
         }
 
         // The nearest collider on a layer in the mask that the ray meets within distance.
