@@ -26,7 +26,6 @@ public abstract class GameTest : IDisposable
         Console.SetError(log);
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
-        UnityEngine.Random.InitState(7);
         Input.Release();
         SceneManager.LoadScene(1);
         Engine.Step();

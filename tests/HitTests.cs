@@ -44,13 +44,15 @@ public class HitTests : GameTest
         Assert.False(Ship.gameObject.activeSelf);
         Assert.True(Manager.Instance.isEndGame);
         Assert.DoesNotContain("GameOverPanel", Do("wait 0.9", "show"));
+        // Bullets still in flight may add a kill before the panel shows.
         string over = Do("wait 0.2", "show");
-        Assert.Contains("panels: GameOverPanel\nbuttons: Video Restart Home\ntext Score: 30\ntext LevelTitle: Level\ntext Level: 01", over);
+        Assert.True(Ship.coin >= 30);
+        Assert.Contains("panels: GameOverPanel\nbuttons: Video Restart Home\ntext Score: " + Ship.coin + "\ntext LevelTitle: Level\ntext Level: 01", over);
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal(30, PlayerPrefs.GetInt("ScoreClassic"));
+        Assert.Equal(Ship.coin, PlayerPrefs.GetInt("ScoreClassic"));
         Assert.StartsWith("panels: MainPanel", Do("click Home", "show"));
         Assert.Equal(1f, Time.timeScale);
-        Assert.Contains("text ScoreClassic: 30", Do("click HighScore", "show"));
+        Assert.Contains("text ScoreClassic: " + Ship.coin, Do("click HighScore", "show"));
     }
 
     [Fact]

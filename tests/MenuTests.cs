@@ -73,13 +73,15 @@ public class MenuTests : GameTest
         Assert.Contains("panels: PausePanel", Do("click Pause", "show"));
         Assert.Equal(0f, Time.timeScale);
         string frozen = Do("show");
-        Vector3 enemy = Right.GetComponentInChildren<EnemyController>().transform.position;
+        Transform enemy = GameObject.FindGameObjectWithTag("Enemy").transform, bg = UI.scrollBg.transform;
+        Vector3 at = enemy.position, bgAt = bg.position;
         Do("wait 2");
         Assert.Equal(frozen, Do("show"));
-        Assert.Equal(enemy, Right.GetComponentInChildren<EnemyController>().transform.position);
+        Assert.Equal(at, enemy.position);
+        Assert.Equal(bgAt, bg.position);
         Assert.Contains("panels: PlayPanel", Do("click Resume", "show"));
-        Do("wait 0.5");
-        Assert.NotEqual(enemy, Right.GetComponentInChildren<EnemyController>().transform.position);
+        Do("wait 0.1");
+        Assert.NotEqual(bgAt, bg.position);
     }
 
     [Fact]

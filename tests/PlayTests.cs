@@ -15,6 +15,12 @@ public class PlayTests : GameTest
     public void BothSpawnersSendEachLevelAndTheNextStartsWhenNoneIsLeft()
     {
         StartGame();
+        // The ship holds its fire behind its shield, so every enemy stays in play until its flight ends.
+        Ship.AddShield();
+        foreach (GameObject gun in Ship.LvPlayers)
+        {
+            gun.SetActive(false);
+        }
         Do("wait 1.6");
         // Level 0 drops its enemies above the screen and they fly straight down.
         Assert.Single(Enemies(Left));
@@ -50,10 +56,15 @@ public class PlayTests : GameTest
         StartGame("FreeStyle");
         Assert.False(UI.bgLevel.activeSelf);
         Assert.DoesNotContain("HealthBar", Do("show"));
+        // Behind a shield until the enemies are counted, since one hit would end the run.
+        Ship.AddShield();
         Do("wait 3.5");
-        Assert.NotEmpty(Enemies(Left));
-        Assert.NotEmpty(Enemies(Right));
-        Assert.True(Enemies(Right)[0].transform.position.x < 0);
+        // Each side drops its enemies on the other half of the screen; shot ones stay under it, inactive.
+        Assert.NotEmpty(Left.GetComponentsInChildren<EnemyController>(true));
+        Assert.All(Left.GetComponentsInChildren<EnemyController>(true), e => Assert.True(e.transform.position.x >= 0));
+        Assert.All(Right.GetComponentsInChildren<EnemyController>(true), e => Assert.True(e.transform.position.x < 0));
+        Assert.NotEmpty(Right.GetComponentsInChildren<EnemyController>(true));
+        Ship.ResetShield();
         Ship.OnHit(1);
         Assert.Contains("panels: GameOverPanel", Do("wait 1.1", "show"));
     }
@@ -96,7 +107,10 @@ public class PlayTests : GameTest
         GameObject enemy = Place(Right.enemyFreestyle[3], 0, -1, Right.transform);
         DG.Tweening.ShortcutExtensions.DOKill(enemy.transform);
         int coins = Ship.coin;
-        Do("wait 2.2");
+        for (int i = 0; i < 180 && enemy.activeSelf; i++)
+        {
+            Engine.Step();
+        }
         Assert.False(enemy.activeSelf);
         Assert.Equal(coins + 3, Ship.coin);
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("Item").Length);

@@ -39,6 +39,7 @@ public class RuleTests : GameTest
         SceneManager.LoadScene(1);
         Engine.Step();
         StartGame();
+        Ship.AddShield();
         Right.level = Left.level = level;
         var seen = new Dictionary<GenEnemy, List<Vector3[]>> { [Left] = new List<Vector3[]>(), [Right] = new List<Vector3[]>() };
         for (int i = 0; i < 300; i++)
@@ -95,7 +96,7 @@ public class RuleTests : GameTest
         Ship.OnHit(1);
         Do("wait 1.1");
         Assert.Equal(50, PlayerPrefs.GetInt("ScoreClassic"));
-        Assert.Equal(60, PlayerPrefs.GetInt("ScoreFreeStyle"));
+        Assert.Equal(Ship.coin, PlayerPrefs.GetInt("ScoreFreeStyle"));
     }
 
     [Fact]

@@ -23,8 +23,6 @@ namespace UnityEngine
 
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 
-        public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 
         public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
@@ -110,9 +108,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-
-        public static void InitState(int seed) { random = new System.Random(seed); }
+        static readonly System.Random random = new System.Random();
 
         // The upper bound is excluded for ints and included for floats, as in Unity.
         public static int Range(int min, int max) { return max > min ? random.Next(min, max) : min; }

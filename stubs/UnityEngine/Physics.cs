@@ -151,7 +151,7 @@ namespace UnityEngine
                 {
                     col.Bounds(out Vector2 min, out Vector2 max);
                     float t0 = 0, t1 = best;
-                    if (Slab(origin.x, direction.x, min.x, max.x, ref t0, ref t1) && Slab(origin.y, direction.y, min.y, max.y, ref t0, ref t1) && (hit.collider == null || t0 < best))
+                    if (Slab(origin.x, direction.x, min.x, max.x, ref t0, ref t1) && Slab(origin.y, direction.y, min.y, max.y, ref t0, ref t1))
                     {
                         best = t0;
                         hit.collider = col;

@@ -62,7 +62,6 @@ namespace UnityEngine
     // An orthographic camera; main is the active one tagged MainCamera.
     public sealed class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         public static Camera main
