@@ -31,12 +31,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return id; }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            Transform t = ((GameObject)(Object)original).transform;
-            return Instantiate(original, t.position, t.rotation, null);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return Instantiate(original, position, rotation, null);
