@@ -389,8 +389,9 @@ public static class GameScene
     static GameObject ElectricBoss(string name, GameObject coin, GameObject fx, GameObject item, GameObject bullet, GameObject hitFx)
     {
         GameObject go = PathBoss(name, 10, false, coin, fx, item, bullet);
-        GameObject electric = Obj("Electric", go.transform, 0, -1.5f);
-        electric.transform.localScale = new Vector3(3, 0.3f, 1);
+        // The hazard hangs below and beside the hull, so straight fire from under the hull reaches it.
+        GameObject electric = Obj("Electric", go.transform, 1.75f, -1.5f);
+        electric.transform.localScale = new Vector3(1.5f, 0.3f, 1);
         electric.AddComponent<BoxCollider2D>().isTrigger = true;
         electric.AddComponent<Electric>().explosionBulletPlayer = hitFx;
         return go;

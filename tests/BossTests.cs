@@ -56,6 +56,14 @@ public class BossTests : GameTest
     }
 
     [Fact]
+    public void StraightFireFromBelowReachesTheHullOfAnElectricBoss()
+    {
+        GameObject boss = PlaceBoss(6, Ship.transform.position.x, 1.5f);
+        Do("wait 1");
+        Assert.True(boss.GetComponent<BossController>().hp < 60);
+    }
+
+    [Fact]
     public void BossesSpinOrSetTheirPartsMoving()
     {
         Right.listPath.AddRange(new[] { new Vector3(0, 2), new Vector3(1, 2) });

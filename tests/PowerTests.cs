@@ -118,7 +118,7 @@ public class PowerTests : GameTest
     [Fact]
     public void ElectricHazardKillsTheShipAndBurstsPlayerBullets()
     {
-        GameObject boss = PlaceBoss(6, 0, 1.5f);
+        GameObject boss = PlaceBoss(6, -1.75f, 1.5f);
         boss.GetComponentInChildren<EnemyController>().transform.position = new Vector3(5, 5);
         Do("wait 0.5");
         Assert.Contains(GameObject.FindGameObjectWithTag("ObjectPool").transform.Cast<Transform>(), t => t.name == "HitEffect" && t.gameObject.activeSelf);
