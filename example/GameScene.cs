@@ -68,7 +68,7 @@ public static class GameScene
         GameObject enemyB = Enemy("EnemyB", 5, 2, 2, coin, hitFx, null);
         Gun(enemyB.transform, enemyBullet, 4, 2.5f, 250, 270, 290);
         GameObject enemyLaser = Enemy("EnemyLaser", 6, 3, 2, coin, hitFx, null);
-        Laser(enemyLaser.transform, PlayerLayer, 0.05f, -0.5f);
+        Laser(enemyLaser.transform, PlayerLayer, 3, -0.5f);
         GameObject enemyC = Enemy("EnemyC", 8, 3, 3, coin, hitFx, null);
         Gun(enemyC.transform, enemyBullet, 5, 1.5f, 270);
         var enemy = new[]
@@ -114,7 +114,7 @@ public static class GameScene
         };
         p.bulletSpread = Gun(go.transform, bullet, 10, 0.3f, 60, 75, 90, 105, 120);
         p.bulletSpread.name = "Spread";
-        p.laser = Laser(go.transform, EnemyLayer, 0.1f, 0.5f);
+        p.laser = Laser(go.transform, EnemyLayer, 6, 0.5f);
         p.shield = Obj("Shield", go.transform);
         p._ExplosionPrefab = shipFx;
         p._ExplosionBoom = boomFx;

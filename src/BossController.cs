@@ -39,11 +39,10 @@ public class BossController : MonoBehaviour
         genEnemy = transform.parent.GetComponent<GenEnemy>();
         path = genEnemy.listPath.ToArray();
         // Integer division: level steps in tens, so levels 0 to 9 add nothing and level 25 adds 2
-        // × hp/4. The hp read here is whatever the field held before this line overwrites it.
-        _Hp = maxHp + (genEnemy.level / 10) * (hp/4);
-        // Must stay after the _Hp line, which reads hp before it is replaced; recomputes the same
-        // value into hp.
-        hp = maxHp + (genEnemy.level / 10) * (hp/4);
+        // × maxHp/4. A recycled boss gets the same, whatever hp its last life left.
+        _Hp = maxHp + (genEnemy.level / 10) * (maxHp/4);
+        // Recomputes the same value into hp.
+        hp = maxHp + (genEnemy.level / 10) * (maxHp/4);
         if (isMove)
         {
             if (speedMove > 0)
@@ -71,14 +70,16 @@ public class BossController : MonoBehaviour
 
     private void OnDisable()
     {
-        // Mirrors ActiveBoss: path-following bosses kill their own tweens, otherwise the
-        // children's tweens are killed and each is reset to the parent origin for reuse.
+        // Mirrors ActiveBoss: path-following bosses kill their own tweens, otherwise the entry
+        // tween, if any, and the children's tweens are killed and each child is reset to the
+        // parent origin for reuse.
         if (isMove && speedMove > 0)
         {
             transform.DOKill();
         }
         else
         {
+            transform.DOKill();
             var listChilds = this.gameObject.GetComponentsInChildren<EnemyController>();
             foreach (var listChild in listChilds)
             {
@@ -175,8 +176,8 @@ public class BossController : MonoBehaviour
             foreach (var item in childs)
             {
                 // Picks the first child past the middle of the list; for 4 children that is index
-                // 3.
-                if (index > childs.Length / 2)
+                // 3. With one or two children none is past the middle, so the last is taken.
+                if (index > childs.Length / 2 || index == childs.Length - 1)
                 {
                     pos = item.transform.position;
                     // Clamps the position to ±2.5 on x and ±4.5 on y.

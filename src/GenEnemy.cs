@@ -245,10 +245,11 @@ public class GenEnemy : MonoBehaviour
 
     IEnumerator SetupEnemy2()
     {
-        // The right spawner starts 2 s later, so the two spawners alternate.
+        // The right spawner starts 1 s later, half the 2 s spawn period, so the two spawners
+        // alternate.
         if (transform.position.x > 0)
         {
-            yield return new WaitForSeconds(2);
+            yield return new WaitForSeconds(1);
         }
         float startTime = Time.time;
         float deltaTime = 0;

@@ -93,7 +93,7 @@ public class LaserBeam : MonoBehaviour
     /// </summary>
     private Vector2 endPos;
     /// <summary>
-    /// Power of the laser
+    /// Power of the laser, in damage per second.
     /// </summary>
     public float power;
     /// <summary>
@@ -193,18 +193,18 @@ public class LaserBeam : MonoBehaviour
                         hitParticle.transform.position = hit.point;
                     }
 
-                    // Damage is applied every frame while the beam rests on the ship, so the total
-                    // grows with frame rate.
+                    // Damage is power per second while the beam rests on its target, whatever the
+                    // frame rate.
                     if (hit.collider.tag.Equals("Player"))
                     {
                         // Do Damage on Player 
-                        PlaneController.Instance.OnHit(power);
+                        PlaneController.Instance.OnHit(power * Time.deltaTime);
                         UIManager.Instance.SetHealthBarPlayPanel();
                     }
                     else if (hit.collider.tag.Equals("Enemy"))
                     {
                         // Do Damage on Enemy 
-                        hit.collider.GetComponent<EnemyController>().HitEnemy(power);
+                        hit.collider.GetComponent<EnemyController>().HitEnemy(power * Time.deltaTime);
                     }
 
                 }
@@ -253,8 +253,8 @@ public class LaserBeam : MonoBehaviour
             laserGlow.gameObject.SetActive(true);
         }
         float lerpLaser = _lerpLaser();
-        // Target glow size: endPos.y 4 with maxLaserSize 10 and multiplier 2 gives 4 + 20 = 24.
-        float LaserSize = endPos.y + (maxLaserSize * laserGlowMultiplier);
+        // Target glow size: maxLaserSize 10 with multiplier 2 gives 20.
+        float LaserSize = maxLaserSize * laserGlowMultiplier;
         float newSize = Mathf.Lerp(laserGlow.localScale.y, LaserSize, lerpLaser);
         laserGlow.localScale = new Vector2(laserGlow.localScale.x, newSize);
     }

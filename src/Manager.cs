@@ -21,8 +21,8 @@ public class Manager : MonoBehaviour
     {
         
         Input.multiTouchEnabled = false;
-        // PlayerPrefs returns 0 for a missing key, so a first run starts with the sound off.
-        AudioListener.volume = PlayerPrefs.GetFloat("Audio");
+        // A missing key reads as full volume, as UIManager stores on a first run.
+        AudioListener.volume = PlayerPrefs.GetFloat("Audio", 1);
     }
 
     /// <summary>

@@ -441,7 +441,10 @@ public class PlaneController : MonoBehaviour {
     public void ResetAim() {
         UIManager.Instance.DeactiveCountDownAim();
         isAim = false;
-        SetShoot();
+        // A spread gun or laser still running keeps the level guns off.
+        if (!bulletSpread.activeSelf && !laser.activeSelf) {
+            SetShoot();
+        }
     }
 
     public void ResetDantoa() {

@@ -590,9 +590,11 @@ public class UIManager : MonoBehaviour {
         AudioListener.volume = PlayerPrefs.GetFloat("Audio");
         if (PlayerPrefs.GetFloat("Audio") > 0) {
             sound.sprite = activeSound;
+            sound1.sprite = activeSound;
         }
         else {
             sound.sprite = deactiveSound;
+            sound1.sprite = deactiveSound;
         }
     }
     public void PressButtonRate() {

@@ -56,6 +56,30 @@ public class BossTests : GameTest
     }
 
     [Fact]
+    public void ARecycledBossComesBackWithTheHealthOfItsLevel()
+    {
+        Right.level = 10;
+        GameObject boss = PlaceBoss(3, 0, 2);
+        Assert.Equal(75f, boss.GetComponent<BossController>().hp);
+        boss.GetComponentInChildren<EnemyController>().HitEnemy(80);
+        Assert.Same(boss, PlaceBoss(3, 0, 2));
+        Assert.Equal(75f, boss.GetComponent<BossController>()._Hp);
+        Assert.Equal(75f, boss.GetComponent<BossController>().hp);
+    }
+
+    [Fact]
+    public void ABossOfTwoStillPartsExplodesWhereItsPartIs()
+    {
+        foreach (EnemyController part in Right.enemy[5].GetComponentsInChildren<EnemyController>(true).Skip(2))
+        {
+            Object.Destroy(part.gameObject);
+        }
+        Place(Right.enemy[5], 2, 3, Right.transform).GetComponentInChildren<EnemyController>().HitEnemy(60);
+        Transform explosion = Right.transform.Cast<Transform>().First(t => t.name == "BossExplosion");
+        Assert.Equal(new Vector3(2, 3).ToString(), explosion.position.ToString());
+    }
+
+    [Fact]
     public void StraightFireFromBelowReachesTheHullOfAnElectricBoss()
     {
         GameObject boss = PlaceBoss(6, Ship.transform.position.x, 1.5f);

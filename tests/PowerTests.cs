@@ -62,6 +62,18 @@ public class PowerTests : GameTest
     }
 
     [Fact]
+    public void TheLevelGunsStayOffWhenTheAimEndsBeforeTheLaser()
+    {
+        PickUp(4);
+        Do("wait 4");
+        PickUp(7);
+        Do("wait 4.1");
+        Assert.False(Ship.isAim);
+        Assert.True(Ship.laser.activeSelf);
+        Assert.DoesNotContain(Ship.LvPlayers, g => g.activeSelf);
+    }
+
+    [Fact]
     public void MagnetPullsCoinsToTheShip()
     {
         PickUp(8);
@@ -100,9 +112,20 @@ public class PowerTests : GameTest
         Assert.DoesNotContain(Ship.LvPlayers, g => g.activeSelf);
         GameObject boss = PlaceBoss(3, 0, 2);
         Do("wait 1.5");
-        // Bullets already in flight may land too; the beam starts after half a second.
-        Assert.InRange(boss.GetComponent<BossController>().hp, 60 - 61 * 0.1f - 2, 60 - 55 * 0.1f);
+        // Bullets already in flight may land too; the beam starts after half a second and does 6 a
+        // second.
+        Assert.InRange(boss.GetComponent<BossController>().hp, 60 - 6 * 61 / 60f - 2, 60 - 6 * 55 / 60f);
         Assert.True(Ship.laser.GetComponent<LineRenderer>().enabled);
+        // The next quarter second does 1.5, and the one after it the same in twice the frames.
+        BossController hit = boss.GetComponent<BossController>();
+        float hp = hit.hp;
+        Do("wait 0.25");
+        float harm = hp - hit.hp;
+        Time.timeScale = 0.5f;
+        hp = hit.hp;
+        Do("wait 0.5");
+        Assert.Equal(1.5f, harm, 2);
+        Assert.Equal(harm, hp - hit.hp, 2);
     }
 
     [Fact]
@@ -111,7 +134,8 @@ public class PowerTests : GameTest
         GameObject enemy = Place(Right.enemy[2], 0, 0, Right.transform);
         DG.Tweening.ShortcutExtensions.DOKill(enemy.transform);
         Do("wait 1");
-        Assert.InRange(Ship.preHP, 10 - 31 * 0.05f, 10 - 10 * 0.05f);
+        // The beam starts after half a second and does 3 a second.
+        Assert.InRange(Ship.preHP, 10 - 3 * 31 / 60f, 10 - 3 * 10 / 60f);
         Assert.Equal(Ship.preHP / 10, UI.healthBar.fillAmount);
     }
 

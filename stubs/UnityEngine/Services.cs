@@ -133,7 +133,7 @@ namespace UnityEngine
 
         public static int GetInt(string key) { return Values.TryGetValue(key, out object v) && v is int i ? i : 0; }
 
-        public static float GetFloat(string key) { return Values.TryGetValue(key, out object v) && v is float f ? f : 0; }
+        public static float GetFloat(string key, float defaultValue = 0) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 
         public static void SetInt(string key, int value) { Set(key, value); }
 
