@@ -450,7 +450,9 @@ public class PlaneController : MonoBehaviour {
     public void ResetDantoa() {
         UIManager.Instance.DeactiveCountDownDantoa();
         bulletSpread.SetActive(false);
-        SetShoot();
+        if (!laser.activeSelf) {
+            SetShoot();
+        }
     }
 
     public void ResetLaser() {
@@ -459,15 +461,18 @@ public class PlaneController : MonoBehaviour {
             laser.GetComponent<LaserBeam>().Reset();
             laser.SetActive(false);
         }
-        SetShoot();
+        if (!bulletSpread.activeSelf) {
+            SetShoot();
+        }
     }
 
     public void ResetShield() {
         UIManager.Instance.DeactiveCountDownShield();
         isShield = false;
-        // SetShoot also runs here, re-enabling the current level's guns and stopping any spread or
-        // laser override.
-        SetShoot();
+        // As in ResetAim, a spread gun or laser still running keeps the level guns off.
+        if (!bulletSpread.activeSelf && !laser.activeSelf) {
+            SetShoot();
+        }
         SetShield();
     }
 

@@ -61,15 +61,19 @@ public class PowerTests : GameTest
         Assert.True(Ship.LvPlayers[0].activeSelf);
     }
 
-    [Fact]
-    public void TheLevelGunsStayOffWhenTheAimEndsBeforeTheLaser()
+    [Theory]
+    [InlineData(4, 7)]
+    [InlineData(2, 7)]
+    [InlineData(5, 7)]
+    [InlineData(7, 5)]
+    public void TheLevelGunsStayOffWhenAPowerUpEndsBeforeTheLaserOrSpread(int first, int second)
     {
-        PickUp(4);
+        PickUp(first);
         Do("wait 4");
-        PickUp(7);
+        PickUp(second);
         Do("wait 4.1");
-        Assert.False(Ship.isAim);
-        Assert.True(Ship.laser.activeSelf);
+        Assert.False(Ship.isAim || Ship.isShield);
+        Assert.True(second == 7 ? Ship.laser.activeSelf : Ship.bulletSpread.activeSelf);
         Assert.DoesNotContain(Ship.LvPlayers, g => g.activeSelf);
     }
 
