@@ -60,7 +60,7 @@ public class BossController : MonoBehaviour
             transform.position = new Vector3(0, height / 2 + 0.5f, 0);
             // ActiveBoss only runs once the entry tween finishes, so the path or child movement
             // never starts mid-entry.
-            Tween move = transform.DOMove(savePos, 2.5f).SetEase(Ease.Linear).OnComplete(new TweenCallback(ActiveBoss));
+            transform.DOMove(savePos, 2.5f).SetEase(Ease.Linear).OnComplete(ActiveBoss);
         }
         else
         {
@@ -135,9 +135,9 @@ public class BossController : MonoBehaviour
             // just appear.
             if (item.GetComponent<Item>().id == 4)
             {
-                GameObject newitem = (GameObject)Instantiate(item, ExplosionPos(), Quaternion.identity);
-                float x = UnityEngine.Random.Range(-12, 12);
-                float y = UnityEngine.Random.Range(30, 35);
+                GameObject newitem = Instantiate(item, ExplosionPos(), Quaternion.identity);
+                float x = Random.Range(-12, 12);
+                float y = Random.Range(30, 35);
                 newitem.GetComponent<Rigidbody2D>().AddForce(new Vector2(x, y));
                 newitem.GetComponent<Rigidbody2D>().AddTorque(4.5f);
             }
@@ -150,9 +150,9 @@ public class BossController : MonoBehaviour
         explosion.Spawn(transform.parent, ExplosionPos());
         for (int i = 0; i < countCoin; i++)
         {
-            GameObject newcoin = (GameObject)coin.Spawn(objectPool, ExplosionPos());
-            float x = UnityEngine.Random.Range(-12, 12);
-            float y = UnityEngine.Random.Range(30, 35);
+            GameObject newcoin = coin.Spawn(objectPool, ExplosionPos());
+            float x = Random.Range(-12, 12);
+            float y = Random.Range(30, 35);
             newcoin.GetComponent<Rigidbody2D>().AddForce(new Vector2(x, y));
             newcoin.GetComponent<Rigidbody2D>().AddTorque(4.5f);
         }

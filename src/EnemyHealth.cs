@@ -32,7 +32,7 @@ public class EnemyHealth : MonoBehaviour
         else
         {
             gameObject.SetActive(false);
-            GameObject explosion = Instantiate(explosionFabs, transform.position, Quaternion.identity);
+            Instantiate(explosionFabs, transform.position, Quaternion.identity);
             // Restored to full so a reactivated enemy starts healthy.
             healthBar.transform.localScale = new Vector2(1f, healthBar.transform.localScale.y);
         }

@@ -7,6 +7,6 @@ public class ExplosionBoss : MonoBehaviour
     /// </summary>
     public void DestroyParentObject()
     {
-        base.gameObject.Recycle();
+        gameObject.Recycle();
     }
 }

@@ -180,7 +180,6 @@ public class LaserBeam : MonoBehaviour
                 {
                     lineRenderer.SetPosition(0, rayBeginPos.position);
                     lineRenderer.SetPosition(1, hit.point);
-                    float unitSize = Camera.main.ScreenToWorldPoint(new Vector3(Screen.height, 0, 0)).x - Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
                     // Glow length is four times the hit distance: a hit 2.5 units away gives a y
                     // scale of 10.
                     hit = laserColGlow(hit, Vector2.Distance(hit.point, rayBeginPos.position) *4);
@@ -322,8 +321,8 @@ public class LaserBeam : MonoBehaviour
     void turnOfLaser()
     {
 
-        Vector2 startPos = (Vector2)lineRenderer.GetPosition(0);
-        Vector2 _endPos = (Vector2)lineRenderer.GetPosition(1);
+        Vector2 startPos = lineRenderer.GetPosition(0);
+        Vector2 _endPos = lineRenderer.GetPosition(1);
         length = (_endPos - startPos).magnitude;
         float lerpLaser = _lerpLaser();
         // Each frame the end moves toward the start by the counter's fraction of what remains.
