@@ -127,9 +127,9 @@ public class BossController : MonoBehaviour
 
     public void Die()
     {
-        Transform parent = transform.root;
+        Transform root = transform.root;
         // Only the last BossController under the root drops the item.
-        if (parent.GetComponentsInChildren<BossController>().Length == 1)
+        if (root.GetComponentsInChildren<BossController>().Length == 1)
         {
             // Item id 4 is launched with random upward force and spin like the coins; other items
             // just appear.
@@ -173,13 +173,13 @@ public class BossController : MonoBehaviour
         {
             EnemyController[] childs = GetComponentsInChildren<EnemyController>(true);
             int index = 0;
-            foreach (var item in childs)
+            foreach (var child in childs)
             {
                 // Picks the first child past the middle of the list; for 4 children that is index
                 // 3. With one or two children none is past the middle, so the last is taken.
                 if (index > childs.Length / 2 || index == childs.Length - 1)
                 {
-                    pos = item.transform.position;
+                    pos = child.transform.position;
                     // Clamps the position to ±2.5 on x and ±4.5 on y.
                     if (pos.x < -2.5f)
                         pos.x = -2.5f;

@@ -28,8 +28,8 @@ public class HealthEnemy : MonoBehaviour
                 // Keeps the bar 0.5 units above the boss.
                 transform.parent.position = new Vector2(boss.transform.position.x, boss.transform.position.y + 0.5f);
 
-                Vector2 parentScale = transform.parent.localPosition;
-                transform.parent.localPosition = parentScale;
+                Vector2 parentPos = transform.parent.localPosition;
+                transform.parent.localPosition = parentPos;
 
                 healthbar.fillAmount = boss.hp / boss._Hp;
 
