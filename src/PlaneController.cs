@@ -361,9 +361,9 @@ public class PlaneController : MonoBehaviour {
         Manager.Instance.RunFunct(UIManager.Instance.OnGameOver, 1f);
     }
 
-    public void HoiSinh(bool param) {
+    public void HoiSinh(bool completed) {
         // false means the revive was declined, and nothing happens.
-        if (!param) {
+        if (!completed) {
             return;
         }
         else {

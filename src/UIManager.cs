@@ -49,7 +49,7 @@ public class UIManager : MonoBehaviour {
     /// True makes the next OnStartGame play the menu intro. OnRestartGame clears it to skip the
     /// intro, and OnStartGame sets it back.
     /// </summary>
-    private bool check= true;
+    private bool playIntro= true;
     
      public static UIManager Instance {get; private set;}
      
@@ -170,14 +170,14 @@ public class UIManager : MonoBehaviour {
         /// direct path starts at the normal speed.
         /// </summary>
         public void OnStartGame(){
-            if(check){
+            if(playIntro){
                 SetScrollBG(1);
                 EffectChangeScene();
             }
             else{
                 SetScrollBG();
                 Start1();
-                check =true;
+                playIntro =true;
             }
 
             
@@ -230,7 +230,7 @@ public class UIManager : MonoBehaviour {
     public void OnRestartGame(){ //khi thua chi choi lai man hien tai
         Time.timeScale = 1;
         // Makes the OnStartGame call below skip the intro tween and start immediately.
-        check = false;
+        playIntro = false;
         genEnemy_Left.level = 0;
         genEnemy_Right.level = 0;
         OnStartGame();
@@ -610,20 +610,20 @@ public class UIManager : MonoBehaviour {
         genEnemy_Left.DestroyAllChildren();
         
        
-        GameObject[] item = GameObject.FindGameObjectsWithTag("Item");
-        foreach (var allItem in item)
+        GameObject[] items = GameObject.FindGameObjectsWithTag("Item");
+        foreach (var item in items)
         {
-            allItem.Recycle();
+            item.Recycle();
         }
-        GameObject[] enemyBullet = GameObject.FindGameObjectsWithTag("EnemyBullet");
-        foreach (var allenemyBullet in enemyBullet)
+        GameObject[] enemyBullets = GameObject.FindGameObjectsWithTag("EnemyBullet");
+        foreach (var enemyBullet in enemyBullets)
         {
-            UbhObjectPool.Instance.ReleaseGameObject(allenemyBullet);
+            UbhObjectPool.Instance.ReleaseGameObject(enemyBullet);
         }
-        GameObject[] PlayerBullet = GameObject.FindGameObjectsWithTag("PlayerBullet");
-        foreach (var allplayerBullet in PlayerBullet)
+        GameObject[] playerBullets = GameObject.FindGameObjectsWithTag("PlayerBullet");
+        foreach (var playerBullet in playerBullets)
         {
-            UbhObjectPool.Instance.ReleaseGameObject(allplayerBullet);
+            UbhObjectPool.Instance.ReleaseGameObject(playerBullet);
         }
     }
 }
